@@ -1,6 +1,7 @@
 using Com.Renrinor.Agent;
 using System.Collections.Generic;
 using Grpc.Core;
+using Grpc.Core.Utils;
 using System.Threading.Tasks;
 using System;
 
