@@ -31,8 +31,8 @@ namespace StreamingAgentPlugin
             HeartBeatRequest heartBeatRequest = new HeartBeatRequest();
             try
             {
-                // Starting a streaming call usually does not throw; most transport failures appear
-                // later on the stream and are not caught here.
+                // Starting a streaming call usually does not throw; transport failures, a sidecar
+                // that goes away and Stop() end the read loop below with an RpcException instead.
                 stream = environmentClient.HeartBeat(heartBeatRequest);
                 // The read loop is not awaited, so connect returns before any heartbeat has
                 // arrived and IsConnected stays false until then.
@@ -53,6 +53,13 @@ namespace StreamingAgentPlugin
                         }
                     }
                     return Task.CompletedTask;
+                }).ContinueWith((readLoop) =>
+                {
+                    if (readLoop.Exception?.InnerException is RpcException e)
+                    {
+                        IsConnected = false;
+                        DisconnectedHandler?.Invoke(AgentEnvironmentId, AgentId, e);
+                    }
                 });
             }
             catch (RpcException e)
