@@ -29,11 +29,12 @@ public sealed class SidecarHost
     public static SidecarHost Start(int port, IReadOnlyList<string> agents, string certificate = null, string key = null, string token = null)
     {
         var host = new SidecarHost(agents);
+        var shared = host.Shared;
         var credentials = certificate == null ? ServerCredentials.Insecure
             : new SslServerCredentials(new[] { new KeyCertificatePair(certificate, key) });
+        var tokenCheck = token == null ? null : new TokenCheck("Bearer " + token);
         for (int i = 0; i < agents.Count; i++)
         {
-            var shared = host.Shared;
             var services = new[]
             {
                 Environment.BindService(new EnvironmentStub(shared, agents[i])),
@@ -43,7 +44,7 @@ public sealed class SidecarHost
             };
             var server = new Server();
             foreach (var service in services)
-                server.Services.Add(token == null ? service : service.Intercept(new TokenCheck("Bearer " + token)));
+                server.Services.Add(tokenCheck == null ? service : service.Intercept(tokenCheck));
             server.Ports.Add("127.0.0.1", port == 0 ? 0 : port + i, credentials);
             server.Start();
             host.servers.Add(server);
