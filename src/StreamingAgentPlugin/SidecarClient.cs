@@ -65,6 +65,7 @@ namespace StreamingAgentPlugin
         {
             Messaging.unsubscribeAll();
             Presence.unsubscribeAll();
+            Storage.unsubscribeAll();
             Environment.disconnect();
             channel.ShutdownAsync();
         }

@@ -13,6 +13,7 @@ namespace StreamingAgentPlugin
         public delegate void StorageEventHandler(String agentId, String key, String value, StorageEventType type);
 
         private readonly Storage.StorageClient storageClient;
+        private readonly List<AsyncServerStreamingCall<StorageEvent>> activeStreams = new List<AsyncServerStreamingCall<StorageEvent>>();
 
         internal StorageService(Channel grpcChannel)
         {
@@ -112,7 +113,8 @@ namespace StreamingAgentPlugin
                     break;
             }
 
-            var stream = storageClient.Subscribe(request).ResponseStream;
+            var call = storageClient.Subscribe(request);
+            var stream = call.ResponseStream;
             // The returned task is neither awaited nor observed, so the method returns at once and
             // a stream failure never reaches the caller.
             stream.ForEachAsync(storageEvent =>
@@ -142,6 +144,18 @@ namespace StreamingAgentPlugin
                 // it does delays the next event.
                 return Task.CompletedTask;
             });
+
+            activeStreams.Add(call);
+        }
+
+        public void unsubscribeAll()
+        {
+            foreach (var stream in activeStreams)
+            {
+                stream.Dispose();
+            }
+
+            activeStreams.Clear();
         }
     }
 }

@@ -191,5 +191,8 @@ public class SidecarClientTests : IAsyncLifetime
         WaitUntil(() => all.Count == 3 && writes.Count == 2, "the events");
         Assert.Equal(new[] { ("color", "blue", StorageService.StorageEventType.Write), ("color", "", StorageService.StorageEventType.Remove), ("color", "red", StorageService.StorageEventType.Write) }, all);
         Assert.Equal(new[] { ("color", "blue", StorageService.StorageEventType.Write), ("color", "red", StorageService.StorageEventType.Write) }, writes);
+
+        alice.Stop();
+        WaitUntil(() => host.Shared.StorageSubscriptions.Count == 0, "Stop to end the subscriptions");
     }
 }
