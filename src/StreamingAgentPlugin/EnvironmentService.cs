@@ -49,7 +49,14 @@ namespace StreamingAgentPlugin
                         {
                             // A null error argument marks a connect event, as opposed to the
                             // exception passed on disconnect.
-                            ConnectedHandler(AgentEnvironmentId, AgentId, null);
+                            try
+                            {
+                                ConnectedHandler(AgentEnvironmentId, AgentId, null);
+                            }
+                            catch (System.Exception)
+                            {
+                                // The heartbeats are still read, so a later disconnect is seen.
+                            }
                         }
                     }
                     return Task.CompletedTask;

@@ -128,7 +128,14 @@ namespace StreamingAgentPlugin
                 string messageType = incomingMessage?.Message?.Type ?? "";
                 string messagePayload = incomingMessage?.Message?.Payload ?? "";
 
-                handler(agentEnvironmentId, senderId, timestamp, messageId, messageType, messagePayload);
+                try
+                {
+                    handler(agentEnvironmentId, senderId, timestamp, messageId, messageType, messagePayload);
+                }
+                catch (System.Exception)
+                {
+                    // A handler that throws loses only this message; the read loop goes on.
+                }
                 return System.Threading.Tasks.Task.CompletedTask;
             });
 

@@ -106,7 +106,14 @@ namespace StreamingAgentPlugin
                 }
 
                 // Agent id defaults to an empty string when it is absent.
-                handler(messageType, presenceEvent?.Agent?.Id ?? "");
+                try
+                {
+                    handler(messageType, presenceEvent?.Agent?.Id ?? "");
+                }
+                catch (System.Exception)
+                {
+                    // A handler that throws loses only this event; the read loop goes on.
+                }
                 return System.Threading.Tasks.Task.CompletedTask;
             });
 

@@ -139,7 +139,14 @@ namespace StreamingAgentPlugin
 
                 // Fields missing from an event fall back to the subscription's own agentId and
                 // key, and a missing value to an empty string.
-                handler(agent ?? agentId, keyName ?? key, value, eventType);
+                try
+                {
+                    handler(agent ?? agentId, keyName ?? key, value, eventType);
+                }
+                catch (Exception)
+                {
+                    // A handler that throws loses only this event; the read loop goes on.
+                }
                 // The handler runs synchronously on the stream's reading thread, so any blocking
                 // it does delays the next event.
                 return Task.CompletedTask;

@@ -56,13 +56,24 @@ public class SidecarClientTests : IAsyncLifetime
     {
         var client = new SidecarClient(host.Addresses[0]);
         var connected = new TaskCompletionSource<(string, string, Exception)>();
-        client.ConnectedHandler = (environmentId, agentId, error) => connected.TrySetResult((environmentId, agentId, error));
+        client.ConnectedHandler = (environmentId, agentId, error) =>
+        {
+            connected.TrySetResult((environmentId, agentId, error));
+            throw new InvalidOperationException("the host's handler fails");
+        };
+        var disconnected = new TaskCompletionSource<Exception>();
+        client.DisconnectedHandler = (environmentId, agentId, error) => disconnected.TrySetResult(error);
         client.Start();
         started.Add(client);
 
         Assert.Equal((host.Shared.Id, "alice", (Exception)null), await connected.Task.WaitAsync(TimeSpan.FromSeconds(5)));
         Assert.True(client.IsConnected);
         Assert.Equal("alice", client.AgentId);
+
+        // The heartbeats are still read after the handler failed, so Stop ends them with a disconnect.
+        client.Stop();
+        Assert.IsType<Grpc.Core.RpcException>(await disconnected.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        Assert.False(client.IsConnected);
     }
 
     [Fact]
@@ -123,20 +134,24 @@ public class SidecarClientTests : IAsyncLifetime
         bob.Messaging.subscribe(MessagingService.MessagingEventType.Broadcast, (environmentId, senderId, timestamp, messageId, type, payload) =>
             broadcasts.Enqueue(new[] { environmentId, senderId, timestamp, messageId, type, payload }));
         bob.Messaging.subscribe(MessagingService.MessagingEventType.Private, (environmentId, senderId, timestamp, messageId, type, payload) =>
-            privates.Enqueue(new[] { senderId, type, payload }));
+        {
+            privates.Enqueue(new[] { senderId, type, payload });
+            throw new InvalidOperationException("the host's handler fails");
+        });
         WaitUntil(() => host.Shared.MessageSubscriptions.Count == 2, "the subscriptions");
 
         Assert.True(alice.Messaging.sendBroadcastMessage("greeting", "hello all"));
         Assert.True(alice.Messaging.sendDirectMessage("bob", "greeting", "hello bob"));
+        Assert.True(alice.Messaging.sendDirectMessage("bob", "greeting", "hello again"));
         Assert.False(alice.Messaging.sendDirectMessage("nobody", "greeting", "hello?"));
 
-        WaitUntil(() => broadcasts.Count == 1 && privates.Count == 1, "both messages");
+        WaitUntil(() => broadcasts.Count == 1 && privates.Count == 2, "the messages");
         var broadcast = broadcasts.Single();
         Assert.Equal(new[] { host.Shared.Id, "alice" }, broadcast.Take(2));
         Assert.False(string.IsNullOrEmpty(broadcast[2]), "timestamp");
         Assert.False(string.IsNullOrEmpty(broadcast[3]), "message id");
         Assert.Equal(new[] { "greeting", "hello all" }, broadcast.Skip(4));
-        Assert.Equal(new[] { "alice", "greeting", "hello bob" }, privates.Single());
+        Assert.Equal(new[] { new[] { "alice", "greeting", "hello bob" }, new[] { "alice", "greeting", "hello again" } }, privates);
     }
 
     [Fact]
@@ -144,7 +159,11 @@ public class SidecarClientTests : IAsyncLifetime
     {
         var alice = Connect(0);
         var events = new ConcurrentQueue<(PresenceService.PresenceEventType, string)>();
-        alice.Presence.subscribe(PresenceService.PresenceEventType.All, (type, agentId) => events.Enqueue((type, agentId)));
+        alice.Presence.subscribe(PresenceService.PresenceEventType.All, (type, agentId) =>
+        {
+            events.Enqueue((type, agentId));
+            throw new InvalidOperationException("the host's handler fails");
+        });
         WaitUntil(() => host.Shared.PresenceSubscriptions.Count == 1, "the subscription");
 
         var bob = Connect(1);
@@ -179,7 +198,11 @@ public class SidecarClientTests : IAsyncLifetime
         var alice = Connect(0);
         var all = new ConcurrentQueue<(string, string, StorageService.StorageEventType)>();
         var writes = new ConcurrentQueue<(string, string, StorageService.StorageEventType)>();
-        alice.Storage.SubscribeToStorage(StorageService.StorageEventType.All, "color", (agentId, key, value, type) => all.Enqueue((key, value, type)));
+        alice.Storage.SubscribeToStorage(StorageService.StorageEventType.All, "color", (agentId, key, value, type) =>
+        {
+            all.Enqueue((key, value, type));
+            throw new InvalidOperationException("the host's handler fails");
+        });
         alice.Storage.SubscribeToStorage(StorageService.StorageEventType.Write, "color", (agentId, key, value, type) => writes.Enqueue((key, value, type)));
         WaitUntil(() => host.Shared.StorageSubscriptions.Count == 2, "the subscriptions");
 
