@@ -2,7 +2,6 @@ using Com.Renrinor.Agent;
 using Grpc.Core;
 using Grpc.Core.Utils;
 using System.Collections.Generic;
-using static StreamingAgentPlugin.MessagingService;
 
 namespace StreamingAgentPlugin
 {
