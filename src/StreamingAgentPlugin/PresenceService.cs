@@ -90,25 +90,25 @@ namespace StreamingAgentPlugin
 
             _ = stream.ResponseStream.ForEachAsync((presenceEvent) =>
             {
-                PresenceEventType messageType;
+                PresenceEventType eventType;
                 // Event types other than Arrival or Departure are reported to the handler as All.
                 switch (presenceEvent.Type)
                 {
                     case PresenceEvent.Types.PresenceType.Arrival:
-                        messageType = PresenceEventType.Arrival;
+                        eventType = PresenceEventType.Arrival;
                         break;
                     case PresenceEvent.Types.PresenceType.Departure:
-                        messageType = PresenceEventType.Departure;
+                        eventType = PresenceEventType.Departure;
                         break;
                     default:
-                        messageType = PresenceEventType.All;
+                        eventType = PresenceEventType.All;
                         break;
                 }
 
                 // Agent id defaults to an empty string when it is absent.
                 try
                 {
-                    handler(messageType, presenceEvent?.Agent?.Id ?? "");
+                    handler(eventType, presenceEvent?.Agent?.Id ?? "");
                 }
                 catch (System.Exception)
                 {
