@@ -114,10 +114,9 @@ namespace StreamingAgentPlugin
             }
 
             var call = storageClient.Subscribe(request);
-            var stream = call.ResponseStream;
             // The returned task is neither awaited nor observed, so the method returns at once and
             // a stream failure never reaches the caller.
-            stream.ForEachAsync(storageEvent =>
+            call.ResponseStream.ForEachAsync(storageEvent =>
             {
                 var agent = storageEvent?.KeyValue?.Key?.Agent?.Id;
                 var keyName = storageEvent?.KeyValue?.Key?.Name;
